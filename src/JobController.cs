@@ -7,9 +7,7 @@ public class JobController : SingletonBehaviour<JobController>
 	public GameObject CreateSign(JobType jobType, int difficulty)
 	{
 		int index = jobType.ToIndex();
-		// A -1 index fails the range check in C# only through signPrefabs[index] after the length
-		// test, so Length > -1 passes and signPrefabs[-1] throws.
-		if( signPrefabs.Length > index && null != signPrefabs[index] )
+		if( index >= 0 && signPrefabs.Length > index && null != signPrefabs[index] )
 		{
 			GameObject gameObject 					= Instantiate(signPrefabs[index], Vector3.zero, Quaternion.identity) as GameObject;
 			LaunchMinigameOnClick launch			= gameObject.GetComponent<LaunchMinigameOnClick>();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LaunchMinigameOnClick : MonoBehaviour
+{
+	public int difficulty;
+}
