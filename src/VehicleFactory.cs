@@ -114,8 +114,16 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 	public GameObject GetPrefab(string name)
 	{
 		GameObject prefab = null;
-		// Returns null when no bundle searched for this scene holds the name.
-		prefab = LoadPrefabFromBundle(name);
+		// Each prefab loaded is kept in m_vehicles under its name and reused. Returns null when no
+		// bundle searched for this scene holds the name.
+		if( !m_vehicles.TryGetValue(name, out prefab) )
+		{
+			prefab = LoadPrefabFromBundle(name);
+			if( null != prefab )
+			{
+				m_vehicles.Add(name, prefab);
+			}
+		}
 		return prefab;
 	}
 
@@ -276,7 +284,8 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 	}
 	
 	/// <summary>
-	/// The base name is always first in the group; customs are added only when unlocked.
+	/// The base name is always first in the group; customs are added only when unlocked. Each
+	/// name's prefab is loaded into m_vehicles.
 	/// </summary>
 	private List<string> SetVehicles( VehicleData vehicle )
 	{
@@ -289,6 +298,7 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 				names.Add (custom.name);
 			}
 		}
+		names.ForEach(vehicleName => GetPrefab(vehicleName));
 		return names;
 	}
 
@@ -449,8 +459,7 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 			for(int j = 0; j < categories[i].vehicles.Count; ++j)
 			{
 				VehicleData vehicle 						= categories[i].vehicles[j];
-				// m_vehicles is only read in this file, so these lookups depend on entries added
-				// elsewhere.
+				// GetPrefab fills m_vehicles, so only what this scene's bundles hold is found.
 				if(!m_vehicles.ContainsKey(vehicle.name))
 				{
 					continue;
@@ -519,6 +528,7 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 				// The index mapping here must match the one in GenerateCategories: Land 0, Fly 1,
 				// Water 2, Rail 4, Snow 6.
 				Vehicle.Type type				= Vehicle.GetTypeFromLevelName(vehicles[i].type);
+				GetPrefab( vehicles[i].name );
 				switch( type )
 				{
 				case Vehicle.Type.Land:
@@ -638,29 +648,32 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 		{
 			return;
 		}
-		// GetPrefab may return null, and calling GetComponent on it would throw.
-		LandTrailerTemplate landTrailerTemplate = GetPrefab(name).GetComponent<LandTrailerTemplate>();
-		if( landTrailerTemplate )
+		GameObject prefab = GetPrefab(name);
+		if( null != prefab )
 		{
-			foreach(LandTrailerType type in Enum.GetValues(typeof(LandTrailerType)))
+			LandTrailerTemplate landTrailerTemplate = prefab.GetComponent<LandTrailerTemplate>();
+			if( landTrailerTemplate )
 			{
-				if( type.IsSet(landTrailerTemplate.type) )
+				foreach(LandTrailerType type in Enum.GetValues(typeof(LandTrailerType)))
 				{
-					if( !m_shuffleListSpecials.ContainsKey(Vehicle.Type.LandTrailer) )
+					if( type.IsSet(landTrailerTemplate.type) )
 					{
-						m_shuffleListSpecials.Add(Vehicle.Type.LandTrailer, new List<List<string>>());
-					}
-					// This check appends a full set of buckets whenever the index is past the end.
-					if( m_shuffleListSpecials[Vehicle.Type.LandTrailer].Count == 0 || m_shuffleListSpecials[Vehicle.Type.LandTrailer].Count <= type.ToIndex() )
-					{
-						for( int i = 0; i < Enum.GetValues(typeof(LandTrailerType)).Length; ++i )
+						if( !m_shuffleListSpecials.ContainsKey(Vehicle.Type.LandTrailer) )
 						{
-							m_shuffleListSpecials[Vehicle.Type.LandTrailer].Add( new List<string>() );
+							m_shuffleListSpecials.Add(Vehicle.Type.LandTrailer, new List<List<string>>());
 						}
-					}
-					if( !m_shuffleListSpecials[Vehicle.Type.LandTrailer][type.ToIndex()].Contains(name) )
-					{
-						m_shuffleListSpecials[Vehicle.Type.LandTrailer][type.ToIndex()].Add(name);
+						// This check appends a full set of buckets whenever the index is past the end.
+						if( m_shuffleListSpecials[Vehicle.Type.LandTrailer].Count == 0 || m_shuffleListSpecials[Vehicle.Type.LandTrailer].Count <= type.ToIndex() )
+						{
+							for( int i = 0; i < Enum.GetValues(typeof(LandTrailerType)).Length; ++i )
+							{
+								m_shuffleListSpecials[Vehicle.Type.LandTrailer].Add( new List<string>() );
+							}
+						}
+						if( !m_shuffleListSpecials[Vehicle.Type.LandTrailer][type.ToIndex()].Contains(name) )
+						{
+							m_shuffleListSpecials[Vehicle.Type.LandTrailer][type.ToIndex()].Add(name);
+						}
 					}
 				}
 			}
