@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class VehicleLocker : MonoBehaviour
 {
-	Material[] unlockedMaterials;
+	Material[][] unlockedMaterials;
 	Material[] lockedMaterials;
 	MeshRenderer[] renderers;
 
@@ -12,16 +12,16 @@ public class VehicleLocker : MonoBehaviour
 	SkinnedMeshRenderer[] skinnedRenderers;
 
 	/// <summary>
-	/// Materials are captured once here; SetUnlocked restores these first materials.
+	/// Materials are captured once here; SetUnlocked restores every slot of them.
 	/// </summary>
 	void Awake()
 	{
 		renderers = gameObject.GetComponentsInChildren<MeshRenderer>();
-		unlockedMaterials = new Material[renderers.Length];
+		unlockedMaterials = new Material[renderers.Length][];
 		lockedMaterials = new Material[renderers.Length];
 		for(int i = 0; i < renderers.Length; ++i)
 		{
-			unlockedMaterials[i] = renderers[i].sharedMaterial;
+			unlockedMaterials[i] = renderers[i].sharedMaterials;
 			// Renderers whose name contains "shadow" keep their own material when locked, so the
 			// shadows are not greyed.
 			if(!renderers[i].name.ToLower().Contains("shadow"))
@@ -84,9 +84,7 @@ public class VehicleLocker : MonoBehaviour
 			{
 				continue;
 			}
-			// Assigning sharedMaterial restores only the first slot, so any other submesh slots
-			// keep the locked material.
-			renderers[i].sharedMaterial = unlockedMaterials[i];
+			renderers[i].sharedMaterials = unlockedMaterials[i];
 		}
 		for(int i = 0; i < skinnedRenderers.Length; ++i)
 		{
