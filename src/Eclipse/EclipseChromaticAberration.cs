@@ -42,7 +42,7 @@ namespace Eclipse
         {
             vignetteShader = CheckShader(ref _vignetteShader, ShaderProvider.Instance[EclipseShader.Vignetting]);
             separableBlurShader = CheckShader(ref _separableBlurShader, ShaderProvider.Instance[EclipseShader.SeparableBlur]);
-            chromAberrationShader = CheckShader(ref _chromaticAberrationShader, ShaderProvider.instance[EclipseShader.ChromaticAberration]);
+            chromAberrationShader = CheckShader(ref _chromaticAberrationShader, ShaderProvider.Instance[EclipseShader.ChromaticAberration]);
             SynchronizeSettings();
             // Set after the sync, these zero the base vignetting's own intensity, blur and blur
             // distance. Only the chromatic aberration is left applied.

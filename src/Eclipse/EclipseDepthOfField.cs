@@ -88,10 +88,10 @@ namespace Eclipse
                     near = numerator / denominator;
                 }
                 numerator = system.FocusDistance * (focalPlane - system.FocalLength);
-                // Past the hyperfocal distance this turns negative and far comes out negative.
-                // Update then clamps the size at 0.
+                // Past the hyperfocal distance this turns negative: everything to infinity is sharp,
+                // so it is taken as the zero denominator is.
                 denominator = focalPlane - system.FocusDistance;
-                if (denominator == 0f)
+                if (denominator <= 0f)
                 {
                     if (numerator > 0f)
                     {
