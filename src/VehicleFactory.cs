@@ -649,31 +649,28 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 			return;
 		}
 		GameObject prefab = GetPrefab(name);
-		if( null != prefab )
+		LandTrailerTemplate landTrailerTemplate = null != prefab ? prefab.GetComponent<LandTrailerTemplate>() : null;
+		if( landTrailerTemplate )
 		{
-			LandTrailerTemplate landTrailerTemplate = prefab.GetComponent<LandTrailerTemplate>();
-			if( landTrailerTemplate )
+			foreach(LandTrailerType type in Enum.GetValues(typeof(LandTrailerType)))
 			{
-				foreach(LandTrailerType type in Enum.GetValues(typeof(LandTrailerType)))
+				if( type.IsSet(landTrailerTemplate.type) )
 				{
-					if( type.IsSet(landTrailerTemplate.type) )
+					if( !m_shuffleListSpecials.ContainsKey(Vehicle.Type.LandTrailer) )
 					{
-						if( !m_shuffleListSpecials.ContainsKey(Vehicle.Type.LandTrailer) )
+						m_shuffleListSpecials.Add(Vehicle.Type.LandTrailer, new List<List<string>>());
+					}
+					// This check appends a full set of buckets whenever the index is past the end.
+					if( m_shuffleListSpecials[Vehicle.Type.LandTrailer].Count == 0 || m_shuffleListSpecials[Vehicle.Type.LandTrailer].Count <= type.ToIndex() )
+					{
+						for( int i = 0; i < Enum.GetValues(typeof(LandTrailerType)).Length; ++i )
 						{
-							m_shuffleListSpecials.Add(Vehicle.Type.LandTrailer, new List<List<string>>());
+							m_shuffleListSpecials[Vehicle.Type.LandTrailer].Add( new List<string>() );
 						}
-						// This check appends a full set of buckets whenever the index is past the end.
-						if( m_shuffleListSpecials[Vehicle.Type.LandTrailer].Count == 0 || m_shuffleListSpecials[Vehicle.Type.LandTrailer].Count <= type.ToIndex() )
-						{
-							for( int i = 0; i < Enum.GetValues(typeof(LandTrailerType)).Length; ++i )
-							{
-								m_shuffleListSpecials[Vehicle.Type.LandTrailer].Add( new List<string>() );
-							}
-						}
-						if( !m_shuffleListSpecials[Vehicle.Type.LandTrailer][type.ToIndex()].Contains(name) )
-						{
-							m_shuffleListSpecials[Vehicle.Type.LandTrailer][type.ToIndex()].Add(name);
-						}
+					}
+					if( !m_shuffleListSpecials[Vehicle.Type.LandTrailer][type.ToIndex()].Contains(name) )
+					{
+						m_shuffleListSpecials[Vehicle.Type.LandTrailer][type.ToIndex()].Add(name);
 					}
 				}
 			}
