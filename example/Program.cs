@@ -9,7 +9,6 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Application.loadedLevelName = args.Length > 0 ? args[0] : "City";
-		Application.isPlaying = true;
 		// Added in this order so that each wakes after the ones it reads.
 		GameObject game = new GameObject("Game");
 		game.AddComponent<VehiclePartController>();
