@@ -226,7 +226,12 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 	
 	public GameObject[] CreateTrain(int count, Vehicle.Type type, TrainType trainType, bool driver=true)
 	{
-		return CreateTrainFromShuffleList(count, ref m_shuffleListSpecialsIndex, m_shuffleListSpecials[type], trainType, driver);
+		// Returns empty when no vehicle of this type was registered, as CreateTrainEnd does.
+		if( m_shuffleListSpecials.ContainsKey(type) )
+		{
+			return CreateTrainFromShuffleList(count, ref m_shuffleListSpecialsIndex, m_shuffleListSpecials[type], trainType, driver);
+		}
+		return new GameObject[0];
 	}
 	
 	public GameObject[] CreateRandom(Vehicle.Type type, bool driver=true)
@@ -337,13 +342,15 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 		}
 		
 		List<GameObject> gameObjectList = new List<GameObject>();
-		// Count is only decremented while the matching RailTrailer bucket is non-empty. If that
-		// bucket stays empty, or the chosen list is empty, this loop never ends.
-		while(count > 0)
+		// Count is only decremented while the matching RailTrailer bucket is non-empty. A train
+		// type whose list or RailTrailer bucket is empty is dropped, and the loop ends once none
+		// is left.
+		while(count > 0 && trainTypeList2.Count > 0)
 		{
+			int before = count;
 			for( int i = 0; i < list[trainTypeList2[0]].Count && count > 0; ++i )
 			{
-				if( m_shuffleListSpecials[Vehicle.Type.RailTrailer][trainTypeList2[0]].Count > 0 )
+				if( m_shuffleListSpecials.ContainsKey(Vehicle.Type.RailTrailer) && m_shuffleListSpecials[Vehicle.Type.RailTrailer][trainTypeList2[0]].Count > 0 )
 				{
 					GameObject gameObject = Create(list[trainTypeList2[0]][i], driver);
 					if( null != gameObject )
@@ -352,6 +359,10 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 					}
 					count--;
 				}
+			}
+			if( count == before )
+			{
+				trainTypeList2.RemoveAt(0);
 			}
 			// Resets the caller's index even though this method never reads it.
 			index = 0;

@@ -94,6 +94,12 @@ public class VehicleTests
 
 		// The Garage's bundles hold no rail trailer end.
 		Assert.Empty(Wake("Garage").CreateTrainEnd(Vehicle.Type.RailTrailerEnd, TrainType.Freight));
+
+		// The Arctic registers no locomotive, and a caboose but no passenger rail trailer.
+		VehicleFactory arctic = Wake("Arctic");
+		Assert.Empty(arctic.CreateTrain(2, Vehicle.Type.Rail, TrainType.Freight));
+		Assert.Empty(arctic.CreateTrain(2, Vehicle.Type.RailTrailerEnd, TrainType.Passenger));
+		Assert.Equal(new[] { "GenericCaboose", "GenericCaboose" }, Names(arctic.CreateTrain(2, Vehicle.Type.RailTrailerEnd, TrainType.Passenger | TrainType.Freight)));
 	}
 
 	[Fact]
