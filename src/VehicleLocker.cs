@@ -55,8 +55,11 @@ public class VehicleLocker : MonoBehaviour
 				continue;
 			}
 			// Each renderer owns its own locked material, so tinting one leaves the others
-			// unchanged.
-			lockedMaterials[i].color = color;
+			// unchanged. A shadow's is its real shared material, which is left untinted.
+			if(!renderers[i].name.ToLower().Contains("shadow"))
+			{
+				lockedMaterials[i].color = color;
+			}
 			Material[] mats = renderers[i].sharedMaterials;
 			for( int j = 0; j < mats.Length; ++j)
 			{

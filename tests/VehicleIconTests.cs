@@ -49,6 +49,7 @@ public class VehicleIconTests
 		Assert.Equal(2, body.sharedMaterials.Length);
 		Assert.All(body.sharedMaterials, material => Assert.Equal(red, material.color));
 		Assert.Same(shadow, shade.sharedMaterial);
+		Assert.NotEqual(red, shadow.color);
 		Assert.NotSame(skin, driver.sharedMaterial);
 		Assert.Equal(red, driver.sharedMaterial.color);
 
