@@ -67,9 +67,9 @@ namespace Eclipse
             {
                 // Example: f=50, N=2, c=0.03 gives H ≈ 41717. At s=5000 that gives near ≈ 4469 and
                 // far ≈ 5674.
-                float focalPlane = (system.FocalLength * system.FocalLength) / (system.FNumber * system.CircleOfConfusionDiameter) + system.FocalLength;
-                float numerator = system.FocusDistance * (focalPlane - system.FocalLength);
-                float denominator = focalPlane + system.FocusDistance - 2f * system.FocalLength;
+                float hyperfocalDistance = (system.FocalLength * system.FocalLength) / (system.FNumber * system.CircleOfConfusionDiameter) + system.FocalLength;
+                float numerator = system.FocusDistance * (hyperfocalDistance - system.FocalLength);
+                float denominator = hyperfocalDistance + system.FocusDistance - 2f * system.FocalLength;
                 // A zero denominator gives float.MaxValue for a positive numerator and 0
                 // otherwise.
                 if (denominator == 0f)
@@ -87,10 +87,10 @@ namespace Eclipse
                 {
                     near = numerator / denominator;
                 }
-                numerator = system.FocusDistance * (focalPlane - system.FocalLength);
+                numerator = system.FocusDistance * (hyperfocalDistance - system.FocalLength);
                 // Past the hyperfocal distance this turns negative: everything to infinity is sharp,
                 // so it is taken as the zero denominator is.
-                denominator = focalPlane - system.FocusDistance;
+                denominator = hyperfocalDistance - system.FocusDistance;
                 if (denominator <= 0f)
                 {
                     if (numerator > 0f)
