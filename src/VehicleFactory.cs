@@ -35,8 +35,7 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 		base.OnSingletonAwake();
 		m_vehiclePartController = SingletonBehaviour<VehiclePartController>.instance;
 		VehicleCategory[] categories = m_vehiclePartController.GetVehicleCategories();
-		// One slot per Vehicle.Type value, so the fixed indices used below (0, 1, 2, 4, 5, 6, 8)
-		// must stay below the enum's length.
+		// One slot per Vehicle.Type value, indexed by (int)Vehicle.Type.
 		for( int j = 0; j < Enum.GetValues(typeof(Vehicle.Type)).Length; j++ )
 		{
 			m_shuffleList			.Add( new List<List<string>>() );
@@ -536,26 +535,24 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 		{
 			if(m_vehiclePartController.IsUnlocked(vehicles[i].name))
 			{
-				// The index mapping here must match the one in GenerateCategories: Land 0, Fly 1,
-				// Water 2, Rail 4, Snow 6.
 				Vehicle.Type type				= Vehicle.GetTypeFromLevelName(vehicles[i].type);
 				GetPrefab( vehicles[i].name );
 				switch( type )
 				{
 				case Vehicle.Type.Land:
-					m_shuffleListGeneric[0].Add( vehicles[i].name );
+					m_shuffleListGeneric[(int)Vehicle.Type.Land].Add( vehicles[i].name );
 					break;
 				case Vehicle.Type.Fly:
-					m_shuffleListGeneric[1].Add( vehicles[i].name );
+					m_shuffleListGeneric[(int)Vehicle.Type.Fly].Add( vehicles[i].name );
 					break;
 				case Vehicle.Type.Water:
-					m_shuffleListGeneric[2].Add( vehicles[i].name );
+					m_shuffleListGeneric[(int)Vehicle.Type.Water].Add( vehicles[i].name );
 					break;
 				case Vehicle.Type.Rail:
-					m_shuffleListGeneric[4].Add( vehicles[i].name );
+					m_shuffleListGeneric[(int)Vehicle.Type.Rail].Add( vehicles[i].name );
 					break;
 				case Vehicle.Type.Snow:
-					m_shuffleListGeneric[6].Add( vehicles[i].name );
+					m_shuffleListGeneric[(int)Vehicle.Type.Snow].Add( vehicles[i].name );
 					break;
 				case Vehicle.Type.RailTrailer:
 					SetRail( vehicles[i].name, Vehicle.Type.RailTrailer );
@@ -585,25 +582,25 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 				switch( type )
 				{
 				case Vehicle.Type.Land:
-					m_shuffleList[0].Add( SetVehicles(vehicles[i]) );
+					m_shuffleList[(int)Vehicle.Type.Land].Add( SetVehicles(vehicles[i]) );
 					break;
 				case Vehicle.Type.Fly:
-					m_shuffleList[1].Add( SetVehicles(vehicles[i]) );
+					m_shuffleList[(int)Vehicle.Type.Fly].Add( SetVehicles(vehicles[i]) );
 					break;
 				case Vehicle.Type.Water:
-					m_shuffleList[2].Add( SetVehicles(vehicles[i]) );
+					m_shuffleList[(int)Vehicle.Type.Water].Add( SetVehicles(vehicles[i]) );
 					break;
 				case Vehicle.Type.Rail:
-					m_shuffleList[4].Add( SetRailVehicles( vehicles[i], Vehicle.Type.Rail ) );
+					m_shuffleList[(int)Vehicle.Type.Rail].Add( SetRailVehicles( vehicles[i], Vehicle.Type.Rail ) );
 					break;
 				case Vehicle.Type.Snow:
-					m_shuffleList[6].Add( SetVehicles( vehicles[i] ) );
+					m_shuffleList[(int)Vehicle.Type.Snow].Add( SetVehicles( vehicles[i] ) );
 					break;
 				case Vehicle.Type.RailTrailer:
-					m_shuffleList[5].Add( SetRailVehicles( vehicles[i], Vehicle.Type.RailTrailer ) );
+					m_shuffleList[(int)Vehicle.Type.RailTrailer].Add( SetRailVehicles( vehicles[i], Vehicle.Type.RailTrailer ) );
 					break;
 				case Vehicle.Type.RailTrailerEnd:
-					m_shuffleList[8].Add( SetRailVehicles( vehicles[i], Vehicle.Type.RailTrailerEnd ) );
+					m_shuffleList[(int)Vehicle.Type.RailTrailerEnd].Add( SetRailVehicles( vehicles[i], Vehicle.Type.RailTrailerEnd ) );
 					break;
 				}
 			}
