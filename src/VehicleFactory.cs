@@ -34,7 +34,6 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 	{
 		base.OnSingletonAwake();
 		m_vehiclePartController = SingletonBehaviour<VehiclePartController>.instance;
-		VehicleCategory[] categories = m_vehiclePartController.GetVehicleCategories();
 		// One slot per Vehicle.Type value, indexed by (int)Vehicle.Type.
 		for( int j = 0; j < Enum.GetValues(typeof(Vehicle.Type)).Length; j++ )
 		{
