@@ -21,7 +21,7 @@ public class Vehicle
 	/// <summary>
 	/// The member whose name is the vehicle data's type text.
 	/// </summary>
-	public static Type GetTypeFromLevelName(string type)
+	public static Type GetTypeFromName(string type)
 	{
 		return (Type)Enum.Parse(typeof(Type), type);
 	}

@@ -534,7 +534,7 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 		{
 			if(m_vehiclePartController.IsUnlocked(vehicles[i].name))
 			{
-				Vehicle.Type type				= Vehicle.GetTypeFromLevelName(vehicles[i].type);
+				Vehicle.Type type				= Vehicle.GetTypeFromName(vehicles[i].type);
 				GetPrefab( vehicles[i].name );
 				switch( type )
 				{
@@ -577,7 +577,7 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 		{
 			if(m_vehiclePartController.IsUnlocked(vehicles[i].name))
 			{
-				Vehicle.Type type				= Vehicle.GetTypeFromLevelName(vehicles[i].type);
+				Vehicle.Type type				= Vehicle.GetTypeFromName(vehicles[i].type);
 				switch( type )
 				{
 				case Vehicle.Type.Land:
