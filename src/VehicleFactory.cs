@@ -444,12 +444,10 @@ public class VehicleFactory : SingletonBehaviour<VehicleFactory>
 			// The upper bound of Range(int, int) is exclusive, so every member of the group can be
 			// picked. An empty group would index out of range.
 			int offset = UnityEngine.Random.Range(0, list[i].Count);
+			GameObject gameObject = Create(list[i][offset], driver);
+			if( null != gameObject )
 			{
-				GameObject gameObject = Create(list[i][offset], driver);
-				if( null != gameObject )
-				{
-					gameObjectList.Add(gameObject);
-				}
+				gameObjectList.Add(gameObject);
 			}
 		}
 		return gameObjectList.ToArray();
